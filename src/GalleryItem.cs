@@ -1,0 +1,14 @@
+/// <summary>
+/// Field names must match the service's JSON keys exactly to deserialize.
+/// </summary>
+public class GalleryItem
+{
+    public int index;
+    public int attachmentid;
+    public int id;
+    public string url;
+    public string thumb_url;
+    public string type;
+    public string title;
+    public string caption;
+}

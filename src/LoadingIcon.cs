@@ -1,0 +1,26 @@
+using UnityEngine;
+
+public class LoadingIcon : MonoBehaviour
+{
+	private void Start()
+	{
+		// OnEnable runs before Start, so the icon is already subscribed when it hides itself here.
+		// APIManager.OnRequest shows it again.
+		gameObject.SetActive(false);
+	}
+
+	private void OnEnable()
+	{
+		APIManager.OnRequest += EnableOrDisableIcon;
+	}
+
+	private void OnDestroy()
+	{
+		APIManager.OnRequest -= EnableOrDisableIcon;
+	}
+
+	public void EnableOrDisableIcon(bool enable)
+	{
+		gameObject.SetActive(enable);
+	}
+}
