@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Networking;
-using UnityEngine.Windows;
 
 /// <summary>
 /// Send a GET a POST requests to the server.
