@@ -12,7 +12,7 @@ public class APIManager : Singleton<APIManager>
 	/// <summary>
 	/// Endpoint names below are appended to this base, which must end with a slash.
 	/// </summary>
-	string URL = "https://www.travel-activities.example/wp-json/wp-travel/v1/";
+	[SerializeField] string URL = "https://www.travel-activities.example/wp-json/wp-travel/v1/";
 	string URL_LOGIN = "login";
 	string URL_REGISTER = "registrar-usuario";
 	string URL_TOKEN_REGISTER = "get-token-registrar-user";

@@ -50,7 +50,7 @@ namespace UnityEngine
 
 		public static T FromJson<T>(string json) => (T)Fill(typeof(T), JsonNode.Parse(json) as JsonObject);
 
-		static bool Nested(Type type) => type.IsClass && type.IsDefined(typeof(SerializableAttribute));
+		static bool Nested(Type type) => type.IsClass && type != typeof(string) && type.IsDefined(typeof(SerializableAttribute));
 
 		static object Fill(Type type, JsonObject json)
 		{
