@@ -160,15 +160,6 @@ public class UIManager : Singleton<UIManager>
     private Coroutine c_showControls;
     #endregion
 
-    #region Fade
-    /// <summary>
-    /// Fade state for FadeMenu, stored as fields rather than locals.
-    /// </summary>
-    private float counter;
-    private float startingAlpha;
-    private float targetAlpha;
-    #endregion
-
     #region Login Variables
     [HorizontalLine(color: EColor.Yellow)]
     [Foldout("Login Menu")]
@@ -333,9 +324,10 @@ public class UIManager : Singleton<UIManager>
             // When showing a menu, the action map changes before the fade starts.
             StaticInstance<InputManager>.Instance.ChangeActionMap(changeActionMap);
         }
-        counter = 0f;
-        startingAlpha = menu.alpha;
-        targetAlpha = enable ? 1f : 0f;
+        // Locals, so that fades of different menus running at once keep their own state.
+        float counter = 0f;
+        float startingAlpha = menu.alpha;
+        float targetAlpha = enable ? 1f : 0f;
 
 
         // The loop exits before counter reaches fadeTime, so alpha never hits its target inside

@@ -22,8 +22,12 @@ Dictionary<string, User> sessions = new Dictionary<string, User>();
 List<User> users = new List<User>();
 app.Use(async (ctx, next) =>
 {
+	ctx.Response.OnStarting(() =>
+	{
+		Console.WriteLine($"{ctx.Request.Method} {ctx.Request.Path}{ctx.Request.QueryString} {ctx.Response.StatusCode}");
+		return Task.CompletedTask;
+	});
 	await next();
-	Console.WriteLine($"{ctx.Request.Method} {ctx.Request.Path}{ctx.Request.QueryString} {ctx.Response.StatusCode}");
 });
 const string B = "/wp-json/wp-travel/v1/";
 
