@@ -43,7 +43,10 @@ public class ApiJobTests : IClassFixture<TravelApi>
 	[Fact]
 	public void LoggingIn()
 	{
-		(string[] looks, string requests) = Play(Player.InGame + Register("luis", "luis@mail.example") + "wait 2.1; " + Login("luis", "wrong") + "wait 0.1; look; wait 2.1; look; " + Login("luis", "secret") + "look; wait 0.1; look; wait 1; look");
+		(string[] looks, string requests) = Play(Player.InGame + "type userNameField x; call UIManager EnableOrDisableLoginMenu false; look; call UIManager EnableOrDisableLoginMenu true; look; " + Register("luis", "luis@mail.example") + "wait 2.1; " + Login("luis", "wrong") + "wait 0.1; look; wait 2.1; look; " + Login("luis", "secret") + "look; wait 0.1; look; wait 1; look");
+		Assert.DoesNotContain("loginCanvas", looks[1]);
+		Assert.Contains("userNameField: field \"\"", looks[2]);
+		looks = looks[2..];
 		Assert.Contains("errorTextField: \"Usuario o contraseña incorrectos\"", looks[1]);
 		Assert.Contains("userNameField: field \"\"", looks[1]);
 		Assert.DoesNotContain("errorTextField", looks[2]);
