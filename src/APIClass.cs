@@ -9,6 +9,7 @@ public class ActivityItinerary
 	public Trip trip;
 }
 
+[System.Serializable]
 public class FeaturedImageData
 {
 	public int width;
@@ -18,11 +19,13 @@ public class FeaturedImageData
 	public TSizes sizes;
 }
 
+[System.Serializable]
 public class GalleryItems
 {
 	public GalleryItem[] items;
 }
 
+[System.Serializable]
 public class Itinerary
 {
 	public string label;
@@ -32,22 +35,25 @@ public class Itinerary
 	public string desc;
 }
 
+[System.Serializable]
 public class TFileSize
 {
 	public string file;
 	public int width;
 	public int height;
 	public string mime_type;
-	public int fileseize;
+	public int filesize;
 	public string url;
 }
 
+[System.Serializable]
 public class TImage
 {
 	public int id;
 	public string thumbnail;
 }
 
+[System.Serializable]
 public class TripDuration
 {
 	public string days;
@@ -55,11 +61,13 @@ public class TripDuration
 	public string duration_format;
 }
 
+[System.Serializable]
 public class TripTabs
 {
 	public Tab[] tabs;
 }
 
+[System.Serializable]
 public class TSizes
 {
 	public TFileSize medium;
@@ -71,6 +79,7 @@ public class TSizes
 /// Prices, durations and several flags are declared as strings. Parse them before doing arithmetic
 /// or comparisons.
 /// </summary>
+[System.Serializable]
 public class Trip
 {
 	public string trip_video_code;

@@ -48,6 +48,13 @@ public class APIManager : Singleton<APIManager>
 		// the response below.
 		yield return StartCoroutine(Post(URL + URL_LOGIN, jsonUserString));
 
+		// A server that can't be reached sends no reply to read, so the login error shows.
+		if(postMethodRequest.result == UnityWebRequest.Result.ConnectionError)
+		{
+			StaticInstance<UIManager>.Instance.ShowLoginErrorMessage(true);
+			yield break;
+		}
+
 		// Deserialize
 		PersistentData.userData = JsonUtility.FromJson<User>(postMethodRequest.downloadHandler.text);
 		// Only code 200 counts as a successful login. Any other value shows the login error.
@@ -61,7 +68,7 @@ public class APIManager : Singleton<APIManager>
 		}
 
 		// Get activities
-		GetActivityData();
+		yield return StartCoroutine(GetActivityData());
 	}
 
 	IEnumerator Post(string url, string bodyJsonString, string token = null)
@@ -87,17 +94,11 @@ public class APIManager : Singleton<APIManager>
 		OnRequest?.Invoke(false);
 	}
 
-	public void GetActivityData()
+	public IEnumerator GetActivityData()
 	{
-		// StartCoroutine runs Get up to its first yield at once, so getMethodRequest is already
-		// assigned before the loop below reads it.
-		StartCoroutine(Get(URL + URL_ACTIVITIES, PersistentData.userData.data.token));
-
-		// Wait until the request is done
-		do
-		{
-
-		} while (!getMethodRequest.isDone);
+		// Yielding on Get waits over frames until the request is done, so getMethodRequest holds
+		// the response below.
+		yield return StartCoroutine(Get(URL + URL_ACTIVITIES, PersistentData.userData.data.token));
 
 		// Deserialize
 		requestedActivityData = JsonUtility.FromJson<Activities>(getMethodRequest.downloadHandler.text);
@@ -148,6 +149,13 @@ public class APIManager : Singleton<APIManager>
 
 		// Get key from server
 		yield return StartCoroutine(Get(URL + URL_TOKEN_REGISTER, null, "?id_dispositivo=" + jsonObject.id_dispositivo));
+
+		// A server that can't be reached sends no token, so the unknown error shows.
+		if(getMethodRequest.result == UnityWebRequest.Result.ConnectionError)
+		{
+			ShowRegisterMessage(new RegisterResponse());
+			yield break;
+		}
 
 		requestedRegisterToken = JsonUtility.FromJson<RegisterToken>(getMethodRequest.downloadHandler.text);
 

@@ -1,6 +1,7 @@
 /// <summary>
 /// Field names must match the service's JSON keys exactly to deserialize.
 /// </summary>
+[System.Serializable]
 public class GalleryItem
 {
     public int index;

@@ -65,10 +65,11 @@ public class GameManager : PersistentSingleton<GameManager>
 
 	public void UpgradeBoat()
 	{
-		GameObject boat;
-		// The cases match multiples of the default trashToUpgrade of 20. Any other count falls to
-		// default and keeps the current boat.
-		switch (trashCounterForUpgrade)
+		GameObject boat = null;
+		// The count is taken down to a multiple of trashToUpgrade, so trash picked while the menu is
+		// open still matches. The cases match the default trashToUpgrade of 20. Any other count falls
+		// to default and keeps the current boat.
+		switch (trashCounterForUpgrade - trashCounterForUpgrade % trashToUpgrade)
 		{
 			case 20:
 				// The new boat takes the old boat's pose. The old one is destroyed, the camera
@@ -97,9 +98,12 @@ public class GameManager : PersistentSingleton<GameManager>
 				break;
 		}
 		StaticInstance<UIManager>.Instance.ShowUpgradeBoatMenu(false);
-		// This deducts the upgrade cost from the shown total, for example 20 to 0.
+		// A new boat deducts the upgrade cost from the shown total, for example 20 to 0.
 		// trashCounterForUpgrade stays at 20 because the amount is negative.
-		AddPickedTrash(-trashToUpgrade);
+		if (boat != null)
+		{
+			AddPickedTrash(-trashToUpgrade);
+		}
 	}
 
 	public void QuitGame()

@@ -4,12 +4,12 @@ public class LoadingIcon : MonoBehaviour
 {
 	private void Start()
 	{
-		// OnEnable runs before Start, so the icon is already subscribed when it hides itself here.
+		// Awake runs before Start, so the icon is already subscribed when it hides itself here.
 		// APIManager.OnRequest shows it again.
 		gameObject.SetActive(false);
 	}
 
-	private void OnEnable()
+	private void Awake()
 	{
 		APIManager.OnRequest += EnableOrDisableIcon;
 	}

@@ -28,7 +28,8 @@ public class PlayerFX : MonoBehaviour
 
     public void StopMovementSound()
     {
-        if (audioSource.isPlaying)
+        // One fade at a time: this is called every physics step while there is no movement input.
+        if (audioSource.isPlaying && c_fadeVolume == null)
         {
             c_fadeVolume = StartCoroutine(FadeVolume());
         }
@@ -51,6 +52,7 @@ public class PlayerFX : MonoBehaviour
         }
         audioSource.volume = targetVolume;
         audioSource.Stop();
+        c_fadeVolume = null;
     }
 
     public void PlayMovementParticles()

@@ -3,8 +3,8 @@ using UnityEngine;
 public class PlayerInteract : MonoBehaviour
 {
     /// <summary>
-    /// Set by TryGetComponent on trigger enter and trigger exit. It is null whenever the collider
-    /// has no IInteractable.
+    /// Set on trigger enter to the collider's IInteractable. A collider without one leaves it as it
+    /// was.
     /// </summary>
     private IInteractable interactable = null;
     [SerializeField] private LayerMask interactableLayers;
@@ -19,8 +19,9 @@ public class PlayerInteract : MonoBehaviour
         // example, layer 8 means bit 256 must be in interactableLayers.
         if (interactableLayers == (interactableLayers | (1 << other.gameObject.layer)))
         {
-            if (other.TryGetComponent<IInteractable>(out interactable))
+            if (other.TryGetComponent<IInteractable>(out IInteractable found))
             {
+                interactable = found;
                 canInteract = true;
                 StaticInstance<UIManager>.Instance.EnableInteractOverlay(true);
             }
@@ -31,7 +32,7 @@ public class PlayerInteract : MonoBehaviour
     {
         if (interactableLayers == (interactableLayers | (1 << other.gameObject.layer)))
         {
-            if (other.TryGetComponent<IInteractable>(out interactable))
+            if (other.TryGetComponent<IInteractable>(out _))
             {
                 canInteract = false;
                 StaticInstance<UIManager>.Instance.EnableInteractOverlay(false);

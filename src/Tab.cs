@@ -1,6 +1,7 @@
 /// <summary>
 /// Element type of Utilities.wp_travel_itinerary_custom_tab_cnt_; field names mirror the JSON keys.
 /// </summary>
+[System.Serializable]
 public class Tab
 {
     public int id;

@@ -1,3 +1,4 @@
+[System.Serializable]
 public class Utilities 
 {
     public string wp_travel_trip_checkout_page_info;

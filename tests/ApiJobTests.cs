@@ -61,6 +61,14 @@ public class ApiJobTests : IClassFixture<TravelApi>
 	}
 
 	[Fact]
+	public void UnreachableServerShowsTheErrors()
+	{
+		string[] looks = Player.Play(Player.InGame + Register("ana", "ana@mail.example") + "look; wait 2.1; " + Login("ana", "secret") + "wait 0.1; look", "http://127.0.0.1:1/wp-json/wp-travel/v1/");
+		Assert.Contains("errorRegisterMessage: \"Unknow error, try again later.\"", looks[1]);
+		Assert.Contains("errorTextField: \"Usuario o contraseña incorrectos\"", looks[2]);
+	}
+
+	[Fact]
 	public void TutorialLeadsToTheHud()
 	{
 		(string[] looks, _) = Play(Player.InGame + Register("rosa", "rosa@mail.example") + "wait 2.1; " + Login("rosa", "secret") + "wait 1.2; call UIManager ShowTutorialText; look; call UIManager ShowTutorialText; look; hold Move 0 1; wait 1; look; call UIManager ShowTutorialText; wait 1; look; wait 3; look; wait 5.5; look; wait 5; look");

@@ -57,7 +57,8 @@ public class JobTests
 		Assert.Contains("boat: at (0.00, 0.00, 8.01) heading 0; sound engine volume 1.00", looks[1]);
 		Assert.InRange(Player.Numbers(looks[2], "boat")[3], 80, 90);
 		Assert.InRange(Player.Numbers(looks[2], "camera")[3], 5, 80);
-		Assert.Contains("sound engine volume 0.7", looks[3]);
+		// One fade over 0.5 s lowers the engine to about half in 0.3 s.
+		Assert.Contains("sound engine volume 0.4", looks[3]);
 		float[] stopped = Player.Numbers(looks[4], "boat");
 		Assert.True(stopped[2] > Player.Numbers(looks[3], "boat")[2]);
 		Assert.DoesNotContain("sound engine", looks[4]);

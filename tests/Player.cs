@@ -7,6 +7,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading;
+using System.Threading.Tasks;
 
 /// <summary> Plays the start with typed commands, as a player would, in a folder of its own. </summary>
 static class Player
@@ -28,9 +29,13 @@ static class Player
 		using Process game = Process.Start(start);
 		game.StandardInput.Write(string.Join('\n', commands.Split(';').Select(c => c.Trim())) + "\n");
 		game.StandardInput.Close();
-		string output = game.StandardOutput.ReadToEnd();
-		game.WaitForExit();
-		return output.Split("> look");
+		Task<string> output = game.StandardOutput.ReadToEndAsync();
+		// A game that hangs is stopped, and what it printed until then is checked.
+		if (!game.WaitForExit(60000))
+		{
+			game.Kill();
+		}
+		return output.Result.Split("> look");
 	}
 
 	/// <summary> The numbers of the object's line in a look: position, then heading. </summary>

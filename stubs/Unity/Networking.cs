@@ -1,9 +1,10 @@
 // Stand-in for UnityEngine.Networking's UnityWebRequest: a real HTTP request with HttpClient, sent
-// (blocking) when SendWebRequest is called.
+// when SendWebRequest is called and done at the start of the next frame, as the engine's loop runs.
 using System;
-using System.IO;
+using System.Collections.Generic;
 using System.Net.Http;
 using System.Text;
+using System.Threading.Tasks;
 
 namespace UnityEngine.Networking
 {
@@ -22,10 +23,23 @@ namespace UnityEngine.Networking
 
 	public class UnityWebRequest
 	{
+		public enum Result
+		{
+			InProgress,
+			Success,
+			ConnectionError,
+			ProtocolError,
+			DataProcessingError
+		}
+
 		static readonly HttpClient client = new HttpClient();
+		static readonly List<UnityWebRequest> sent = new List<UnityWebRequest>();
 		readonly HttpRequestMessage request;
+		Task<HttpResponseMessage> response;
+		readonly UnityWebRequestAsyncOperation operation = new UnityWebRequestAsyncOperation();
 		public DownloadHandler downloadHandler;
 		public bool isDone { get; private set; }
+		public Result result { get; private set; }
 
 		public UnityWebRequest()
 		{
@@ -42,25 +56,38 @@ namespace UnityEngine.Networking
 
 		public void SetRequestHeader(string name, string value) => request.Headers.TryAddWithoutValidation(name, value);
 
-		/// <summary> Done when it returns: downloadHandler holds the reply's body whatever its status. </summary>
 		public UnityWebRequestAsyncOperation SendWebRequest()
 		{
-			string text = "";
-			try
+			response = client.SendAsync(request);
+			sent.Add(this);
+			return operation;
+		}
+
+		/// <summary> Called by the frame loop: the requests sent before this frame are done, downloadHandler holding the reply's body whatever its status. </summary>
+		internal static void Finish()
+		{
+			foreach (UnityWebRequest web in sent)
 			{
-				using HttpResponseMessage response = client.Send(request);
-				text = new StreamReader(response.Content.ReadAsStream()).ReadToEnd();
+				string text = "";
+				try
+				{
+					using HttpResponseMessage reply = web.response.GetAwaiter().GetResult();
+					text = reply.Content.ReadAsStringAsync().GetAwaiter().GetResult();
+					web.result = reply.IsSuccessStatusCode ? Result.Success : Result.ProtocolError;
+				}
+				catch (HttpRequestException e)
+				{
+					Console.WriteLine("request failed: " + e.Message);
+					web.result = Result.ConnectionError;
+				}
+				if (web.downloadHandler != null)
+				{
+					web.downloadHandler.text = text;
+				}
+				web.isDone = true;
+				web.operation.isDone = true;
 			}
-			catch (HttpRequestException e)
-			{
-				Console.WriteLine("request failed: " + e.Message);
-			}
-			if (downloadHandler != null)
-			{
-				downloadHandler.text = text;
-			}
-			isDone = true;
-			return new UnityWebRequestAsyncOperation { isDone = true };
+			sent.Clear();
 		}
 	}
 }
