@@ -28,8 +28,7 @@ namespace UnityEngine.Networking
 			InProgress,
 			Success,
 			ConnectionError,
-			ProtocolError,
-			DataProcessingError
+			ProtocolError
 		}
 
 		static readonly HttpClient client = new HttpClient();
@@ -38,7 +37,6 @@ namespace UnityEngine.Networking
 		Task<HttpResponseMessage> response;
 		readonly UnityWebRequestAsyncOperation operation = new UnityWebRequestAsyncOperation();
 		public DownloadHandler downloadHandler;
-		public bool isDone { get; private set; }
 		public Result result { get; private set; }
 
 		public UnityWebRequest()
@@ -63,7 +61,10 @@ namespace UnityEngine.Networking
 			return operation;
 		}
 
-		/// <summary> Called by the frame loop: the requests sent before this frame are done, downloadHandler holding the reply's body whatever its status. </summary>
+		/// <summary>
+		/// Called by the frame loop: the requests sent before this frame are done, downloadHandler
+		/// holding the reply's body whatever its status.
+		/// </summary>
 		internal static void Finish()
 		{
 			foreach (UnityWebRequest web in sent)
@@ -84,7 +85,6 @@ namespace UnityEngine.Networking
 				{
 					web.downloadHandler.text = text;
 				}
-				web.isDone = true;
 				web.operation.isDone = true;
 			}
 			sent.Clear();
