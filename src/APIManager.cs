@@ -73,7 +73,6 @@ public class APIManager : Singleton<APIManager>
 
 	IEnumerator Post(string url, string bodyJsonString, string token = null)
 	{
-		postMethodRequest = new UnityWebRequest();
 		postMethodRequest = UnityWebRequest.Post(url, bodyJsonString, "application/json");
 
 		// A buffer handler makes downloadHandler.text readable after the request.

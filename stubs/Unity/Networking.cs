@@ -39,10 +39,6 @@ namespace UnityEngine.Networking
 		public DownloadHandler downloadHandler;
 		public Result result { get; private set; }
 
-		public UnityWebRequest()
-		{
-		}
-
 		public UnityWebRequest(string url, string method) => request = new HttpRequestMessage(new HttpMethod(method), url);
 
 		public static UnityWebRequest Post(string uri, string postData, string contentType)
