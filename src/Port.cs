@@ -17,8 +17,6 @@ public class Port : MonoBehaviour, IInteractable
 	[SerializeField] string activitiesUrl;
 
 	private Vector3 tmpPosition;
-	private string activityName;
-	private int activityCost;
 
 	void Start()
 	{
@@ -38,10 +36,8 @@ public class Port : MonoBehaviour, IInteractable
 	}
 	public void Interact()
 	{
-		activityName = groupName;
-		activityCost = 30;
 		// The menu receives groupName, the logo, activitiesUrl and trashAmount as set on this port
 		// in the inspector.
-		StaticInstance<UIManager>.Instance.EnablePortMenu(activityName, activityLogo, activitiesUrl, trashAmount);
+		StaticInstance<UIManager>.Instance.EnablePortMenu(groupName, activityLogo, activitiesUrl, trashAmount);
 	}
 }
